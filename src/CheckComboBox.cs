@@ -72,9 +72,7 @@ namespace CheckedComboBox
             {
                 ComboboxData state = this.Items[e.Index] as ComboboxData;
                 System.Windows.Forms.CheckBoxRenderer.RenderMatchingApplicationState = true;
-                // The focus flag is passed as the focused argument inverted: it is true only when
-                // the item does not have focus.
-                CheckBoxRenderer.DrawCheckBox(e.Graphics, new System.Drawing.Point(e.Bounds.X, e.Bounds.Y), e.Bounds, state.Data, this.Font, (e.State & DrawItemState.Focus) == 0, state.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+                CheckBoxRenderer.DrawCheckBox(e.Graphics, new System.Drawing.Point(e.Bounds.X, e.Bounds.Y), e.Bounds, state.Data, this.Font, (e.State & DrawItemState.Focus) != 0, state.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
             }
             else
             {

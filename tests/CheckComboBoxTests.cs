@@ -67,5 +67,15 @@ namespace CheckedComboBox.Tests
             Assert.True(Differ(box.Draw(0, DrawItemState.None), box.Draw(2, DrawItemState.None), 0, 20));
             Assert.True(baseDrawn);
         }
+
+        [Fact]
+        public void FocusRectangleOnlyOnFocusedRow()
+        {
+            Box box = new Box();
+            box.Items.Add(new Data("a", false));
+            Bitmap blank = box.Draw(-1, DrawItemState.None);
+            Assert.False(Differ(blank, box.Draw(0, DrawItemState.None), 20, 1));
+            Assert.True(Differ(blank, box.Draw(0, DrawItemState.Focus), 20, 1));
+        }
     }
 }
