@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 
 namespace CheckedComboBox
 {
@@ -71,14 +73,14 @@ namespace CheckedComboBox
             if (this.Items[e.Index] is ComboboxData)
             {
                 ComboboxData state = this.Items[e.Index] as ComboboxData;
-                System.Windows.Forms.CheckBoxRenderer.RenderMatchingApplicationState = true;
-                CheckBoxRenderer.DrawCheckBox(e.Graphics, new System.Drawing.Point(e.Bounds.X, e.Bounds.Y), e.Bounds, state.Data, this.Font, (e.State & DrawItemState.Focus) != 0, state.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+                CheckBoxRenderer.RenderMatchingApplicationState = true;
+                CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(e.Bounds.X, e.Bounds.Y), e.Bounds, state.Data, this.Font, (e.State & DrawItemState.Focus) != 0, state.Checked ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal);
             }
             else
             {
                 // Entries that are not ComboboxData are drawn as plain black text and skip the
                 // base drawing.
-                e.Graphics.DrawString(this.Items[e.Index].ToString(), this.Font, System.Drawing.Brushes.Black, new System.Drawing.Point(e.Bounds.X, e.Bounds.Y));
+                e.Graphics.DrawString(this.Items[e.Index].ToString(), this.Font, Brushes.Black, new Point(e.Bounds.X, e.Bounds.Y));
                 return;
             }
             base.OnDrawItem(e);
